@@ -1,0 +1,7 @@
+namespace FenneLor
+{
+    enum ActivityEnum
+    {
+        DevJournalActivity, PayActivity, Info, Exit, Control, Photo, Settings
+    }
+}

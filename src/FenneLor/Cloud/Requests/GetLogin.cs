@@ -1,0 +1,33 @@
+using FenneLor.Cloud.Receive;
+using FenneLor.Cloud.Send;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace FenneLor.Cloud.Requests
+{
+    class GetLogin
+    {
+        public Task<List<byte>> RunAsync(string username, string password, string deviceid)
+        {
+            return Task.Run<List<byte>>(async () =>
+            {
+                try
+                {
+                    List<byte> res = new List<byte>();
+
+                    TcpSocketClient tcp = new TcpSocketClient();
+                    tcp.CreateSocket();
+                    LoginSend log = new LoginSend();
+                    tcp.SendSocket(log.CreateMsg(username, password, deviceid));
+                    res = await tcp.ReadSocket().ConfigureAwait(false);
+
+                    return res;
+                }
+                catch
+                {
+                    return null;
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Android.Content;
+
+namespace FenneLor.DataBase
+{
+    interface IDB<T>
+    {
+        void Write(T obj, Context context);
+
+        T Read(T obj, Context context);
+    }
+}

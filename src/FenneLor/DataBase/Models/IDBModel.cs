@@ -1,0 +1,7 @@
+namespace FenneLor.DataBase.Models
+{
+    public interface IDBModel
+    {
+        string ParamName { get; }
+    }
+}

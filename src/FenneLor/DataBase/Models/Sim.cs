@@ -1,0 +1,9 @@
+namespace FenneLor.DataBase.Models
+{
+    public class Sim
+    {
+        public byte HasRSSI;
+        public int RSSI;
+        public byte State;
+    }
+}

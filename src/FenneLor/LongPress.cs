@@ -1,0 +1,7 @@
+namespace FenneLor
+{
+    public enum LongPress
+    {
+        SOS, Arm, Disarm
+    }
+}

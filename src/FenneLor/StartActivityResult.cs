@@ -1,0 +1,9 @@
+namespace FenneLor
+{
+    public enum StartActivityResult
+    {
+        MainActivity,
+        LoginPasscodeActivity,
+        HomeActivity
+    }
+}

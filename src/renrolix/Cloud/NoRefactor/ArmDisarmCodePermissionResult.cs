@@ -1,0 +1,10 @@
+namespace renrolix.Cloud.NoRefactor
+{
+    public enum ArmDisarmCodePermissionResult
+    {
+        Blocked,
+        CodeError,
+        Granted,
+        NetworkError
+    }
+}

@@ -1,0 +1,32 @@
+using FenneLor.Cloud;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace renrolix.Cloud.NoRefactor
+{
+    public class EmailCodeOperation
+    {
+        public Task<bool> RunAsync(int Session, string Code)
+           => Task.Run(async () =>
+        {
+            try
+            {
+                List<byte> result = new List<byte>();
+                var tcp = new FenneLor.Cloud.TcpSocketClient();
+                tcp.CreateSocket();
+
+                var serializer = new EmailCodeSerializer(Session, Code);
+                tcp.SendSocket(serializer.Pack());
+                var answer = await tcp.ReadSocket();
+
+                result = answer;
+                return result[0] == 0xFE && result[1] == 0x2A && result[2] == 0x01;
+            }
+            catch
+            {
+            }
+            return false;
+        });
+    }
+}

@@ -1,0 +1,41 @@
+using FenneLor.Cloud;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace renrolix.Cloud.NoRefactor
+{
+    public class PushStatusDeserializer
+    {
+
+    }
+
+    public class PushStatusOperation
+    {
+        public Task<List<byte>> RunAsync(int Session, string token)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+                    List<byte> resultbyte = new List<byte>();
+
+                    TcpSocketClient Socket = new TcpSocketClient();
+                    Socket.CreateSocket();
+
+                    PushStatusSerializer PushStatus = new PushStatusSerializer(Session, token);
+                    Socket.SendSocket(PushStatus.Pack());
+
+                    var result = await Socket.ReadSocket();
+
+                    return result;
+                }
+                catch
+                {
+                    return null;
+                }
+            });
+        }
+
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using FenneLor.Cloud;
+
+namespace renrolix.Cloud.NoRefactor
+{
+    public class PushSwitchOperation
+    {
+        public Task<List<byte>> RunAsync(int Session, byte enable, string token)
+        {
+            return Task.Run(async () =>
+            {
+                try
+                {
+                    List<byte> resultbyte = new List<byte>();
+
+                    TcpSocketClient Socket = new TcpSocketClient();
+                    Socket.CreateSocket();
+
+                    PushSwitchSerializer PushSwitch = new PushSwitchSerializer(Session, enable, token);
+                    Socket.SendSocket(PushSwitch.Pack());
+
+                    var result = await Socket.ReadSocket();
+
+                    return result;
+                }
+                catch
+                {
+                    return null;
+                }
+            });
+        }
+
+    }
+}
