@@ -19,7 +19,7 @@ namespace FenneLor.Cloud
             try
             {
                 tcpClient = new TcpClient();
-                tcpClient.ConnectAsync("203.0.113.10", 8888).Wait(90000);
+                tcpClient.ConnectAsync(Environment.GetEnvironmentVariable("CLOUD_HOST") ?? "203.0.113.10", 8888).Wait(90000);
                 netStream = tcpClient.GetStream();
             }
             catch

@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Preferences;
+using FenneLor.DataBase.Interfaces;
 using FenneLor.DataBase.Models;
 using Newtonsoft.Json;
 

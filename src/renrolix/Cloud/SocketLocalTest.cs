@@ -18,7 +18,7 @@ namespace renrolix.Cloud
             try
             {
                 tcpClient = new TcpClient();
-                tcpClient.ConnectAsync("192.168.0.237", 8888).Wait(90 * 1000);
+                tcpClient.ConnectAsync(Environment.GetEnvironmentVariable("CLOUD_HOST") ?? "192.168.0.237", 8888).Wait(90 * 1000);
                 netStream = tcpClient.GetStream();
             }
             catch (Exception ex)

@@ -21,7 +21,7 @@ namespace renrolix.Cloud.NoRefactor
             try
             {
                 tcpClient = new TcpClient();
-                tcpClient.Connect("203.0.113.59", 8889);
+                tcpClient.Connect(Environment.GetEnvironmentVariable("PUSH_HOST") ?? "203.0.113.59", 8889);
                 netStream = tcpClient.GetStream();
 
             }

@@ -1,6 +1,6 @@
 using Android.Content;
 
-namespace FenneLor.DataBase
+namespace FenneLor.DataBase.Interfaces
 {
     interface IDB<T>
     {
