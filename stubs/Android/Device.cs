@@ -56,8 +56,6 @@ namespace Android.Host
                 preferences.Clear();
                 lock (Lines)
                     Lines.Clear();
-                NetworkOn = true;
-                ApiLevel = 28;
                 services = new Dictionary<string, object>
                 {
                     [Context.ConnectivityService] = new ConnectivityManager(),
