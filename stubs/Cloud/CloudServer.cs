@@ -282,10 +282,7 @@ namespace Cloud
                 case PartitionsByCode:
                     return WritePartitions(reply, obj.Partitions.Where(p => obj.ArmCode != null && obj.CodePartitions.Contains(p.Code)).ToList());
                 case Loops:
-                    reply.Int16(obj.Loops.Count);
-                    foreach (Loop l in obj.Loops)
-                        reply.Optional(l.Partition).Int16(l.Code).Text(l.Name).Optional(l.Type).Optional(l.AddType).Optional(l.State);
-                    return reply;
+                    return WriteLoops(reply, obj.Loops);
                 case CodeExistence:
                     return reply.Text(obj.ArmCode);
                 case Alarm:
@@ -335,18 +332,20 @@ namespace Cloud
             return reply;
         }
 
+        static Reply WriteLoops(Reply reply, List<Loop> loops)
+        {
+            reply.Int16(loops.Count);
+            foreach (Loop l in loops)
+                reply.Optional(l.Partition).Int16(l.Code).Text(l.Name).Optional(l.Type).Optional(l.AddType).Optional(l.State);
+            return reply;
+        }
+
         static Reply WriteState(Reply reply, GuardedObject o)
         {
-            reply.Int16(o.Loops.Count);
-            foreach (Loop l in o.Loops)
-                reply.Optional(l.Partition).Int16(l.Code).Text(l.Name).Optional(l.Type).Optional(l.AddType).Optional(l.State);
-            reply.Int16(o.Outs.Count);
+            WriteLoops(reply, o.Loops).Int16(o.Outs.Count);
             foreach (Output x in o.Outs)
                 reply.Byte(x.Code).Text(x.Name).Byte(x.State).Byte(x.HType).Byte(x.Type);
-            reply.Byte(o.Partitions.Count);
-            foreach (Partition p in o.Partitions)
-                reply.Byte(p.Code).Text(p.Name).Optional(p.State).Optional(p.Flag);
-            reply.Byte(o.Pins.Count);
+            WritePartitions(reply, o.Partitions).Byte(o.Pins.Count);
             foreach (Pin p in o.Pins)
                 reply.Byte(p.Code).Text(p.Name).Byte(p.State);
             reply.Byte(o.Vin).Text(o.Date).Byte(o.Temperature != null);
