@@ -238,8 +238,7 @@ namespace Android.App
 
     public class Notification
     {
-        public string ChannelId { get; private set; }
-        internal string Title, Text;
+        internal string ChannelId, Title, Text;
         internal InboxStyle Style;
 
         internal string Describe()
@@ -366,7 +365,7 @@ namespace Android.App
         public Android.Service.Notification.StatusBarNotification[] GetActiveNotifications()
         {
             lock (active)
-                return active.Select(n => new Android.Service.Notification.StatusBarNotification(n.Key, n.Value)).ToArray();
+                return active.Keys.Select(id => new Android.Service.Notification.StatusBarNotification(id)).ToArray();
         }
 
         public void Notify(int id, Notification notification)
@@ -382,14 +381,11 @@ namespace Android.Service.Notification
 {
     public class StatusBarNotification
     {
-        public StatusBarNotification(int id, Android.App.Notification notification)
+        public StatusBarNotification(int id)
         {
             Id = id;
-            Notification = notification;
         }
 
         public int Id { get; }
-
-        public Android.App.Notification Notification { get; }
     }
 }
