@@ -48,6 +48,8 @@ namespace renrolix.Tests
             Assert.Equal("Московская обл., д. Ивановка, 12", state.Address);
             Assert.Equal(new List<byte> { 0 }, busy);
             Assert.Equal(("JALNOVEX-4", "Квартира"), (flat.Device, flat.Parts.Single().Name));
+            WaitUntil(() => Cloud.Connections == 0, 5);
+            Assert.Equal(0, Cloud.Connections);
         }
 
         [Fact]

@@ -84,5 +84,18 @@ namespace renrolix.Tests
             Assert.Equal(("0000000067890", "Квартира", (byte)2), (list[1].ObjectSN, list[1].Name, list[1].AddState));
             Assert.Null(list[1].Contract);
         }
+
+        [Fact]
+        public void ObjectStateReceive_EndsAfterFirmware_NoCoordinatesNorAddress()
+        {
+            var payload = new List<byte> { 48, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+            payload.AddRange(Text("JALNOVEX-4"));
+            payload.AddRange(Text("1.9.0"));
+
+            var state = new ObjectStateReceive().UnPack(Frame(payload.ToArray()));
+
+            Assert.Equal(("JALNOVEX-4", "1.9.0", -1F, -1F), (state.Device, state.Firmware, state.Latitude, state.Longitude));
+            Assert.Null(state.Address);
+        }
     }
 }

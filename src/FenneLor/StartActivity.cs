@@ -75,7 +75,10 @@ namespace FenneLor
             }
 
             if (lg.Session == null) //если не получил сессии
+            {
+                StartNewAct(true);
                 return;
+            }
 
             UIHelper.SetStringSharedPreferences("UserName", user.Username);
 

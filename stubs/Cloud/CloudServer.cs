@@ -28,6 +28,9 @@ namespace Cloud
         readonly List<TcpListener> listeners = new List<TcpListener>();
         int lastSession = 0x10;
 
+        /// <summary>Connections open now, on both ports.</summary>
+        public int Connections;
+
         /// <summary>Push tokens registered on :8889, with the device and whether pushes are on.</summary>
         public readonly Dictionary<string, (string Device, bool Enabled)> Registrations = new Dictionary<string, (string, bool)>();
 
@@ -73,6 +76,7 @@ namespace Cloud
 
         void Serve(TcpClient client, bool push)
         {
+            Interlocked.Increment(ref Connections);
             using (client)
             {
                 try
@@ -98,6 +102,10 @@ namespace Cloud
                 }
                 catch (IOException)
                 {
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref Connections);
                 }
             }
         }

@@ -67,7 +67,8 @@ namespace FenneLor.Cloud
         {
             await Task.Run(() =>
             {
-                netStream.Write(data, 0, data.Length);
+                lock (this) //пинг и запрос пишут в один поток по очереди
+                    netStream.Write(data, 0, data.Length);
             });
 
         }
@@ -113,6 +114,15 @@ namespace FenneLor.Cloud
         {
             PingSerialize ping = new PingSerialize(session);
             SendSocket(ping.Pack());
+        }
+
+        /// <summary>
+        /// Останавливает пинг и закрывает соединение
+        /// </summary>
+        public void Close()
+        {
+            PingTimer?.Dispose();
+            tcpClient?.Close();
         }
     }
 }

@@ -12,10 +12,10 @@ namespace FenneLor.Cloud.NoRefactor
 
             return Task.Run(async () =>
            {
+               TcpSocketClient client = new TcpSocketClient();
                try
                {
                     List<byte> Result = new List<byte>();
-                   TcpSocketClient client = new TcpSocketClient();
                    client.CreateSocket();
                    client.Ping(session);
                    var data = arm.Select(bit => bit ? 1 : 0).ToArray();
@@ -33,6 +33,10 @@ namespace FenneLor.Cloud.NoRefactor
                catch
                {
                    return null;
+               }
+               finally
+               {
+                   client.Close();
                }
            });
         }

@@ -250,7 +250,7 @@ namespace FenneLor.Cloud.NoRefactor
 				case "Температура выше нормы":
 					code = 16;
 					break;
-				case "Температура восстановлена'":
+				case "Температура восстановлена":
 					code = 16;
 					break;
 				case "Температура ниже нормы":

@@ -303,7 +303,7 @@ namespace FenneLor.Cloud.Receive
                     Object.Longitude = BitConverter.ToSingle(msg2.Skip(iter).Take(4).ToArray(), 0);
                     iter += 4;
                 }
-                byte ObjectAddressLen = msg2[iter++];
+                byte ObjectAddressLen = iter < msg2.Length ? msg2[iter++] : (byte)0;
                 if (ObjectAddressLen > 0)
                     Object.Address = Encoding.UTF8.GetString(msg2.Skip(iter).Take(ObjectAddressLen).ToArray());
             }

@@ -20,6 +20,7 @@ namespace FenneLor.Cloud.Requests
                     LoginSend log = new LoginSend();
                     tcp.SendSocket(log.CreateMsg(username, password, deviceid));
                     res = await tcp.ReadSocket().ConfigureAwait(false);
+                    tcp.Close();
 
                     return res;
                 }

@@ -25,6 +25,7 @@ namespace FenneLor.Cloud.Requests
                     LogoutSerialize logout = new LogoutSerialize(Session);
                     tcp.SendSocket(logout.Pack());
                     List<byte> logout_res = await tcp.ReadSocket().ConfigureAwait(false);
+                    tcp.Close();
                     #endregion
 
                     return res;

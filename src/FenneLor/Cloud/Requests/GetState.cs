@@ -14,10 +14,10 @@ namespace FenneLor.Cloud.Requests
             return Task.Run<List<byte>>(async () =>
             {
                 List<byte> res = new List<byte>();
+                //создал сокет
+                TcpSocketClient tcp = new TcpSocketClient();
                 try
                 {
-                    //создал сокет
-                    TcpSocketClient tcp = new TcpSocketClient();
                     tcp.CreateSocket();
                     if (ConnectDevice)
                     {
@@ -64,6 +64,10 @@ namespace FenneLor.Cloud.Requests
                 catch
                 {
                     return null;
+                }
+                finally
+                {
+                    tcp.Close();
                 }
             });
         }

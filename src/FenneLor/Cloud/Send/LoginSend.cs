@@ -33,7 +33,7 @@ namespace FenneLor.Cloud.Send
             Msg.AddRange(password);
 
             byte[] deviceId = Encoding.UTF8.GetBytes(DeviceId);
-            Msg.Add(Convert.ToByte(DeviceId.Count()));
+            Msg.Add(Convert.ToByte(deviceId.Count()));
             Msg.AddRange(deviceId);
             Msg.Add(START_END_FRAME);
 
