@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using FenneLor.Cloud;
@@ -87,12 +89,16 @@ namespace renrolix.Tests
             byCode.Execute(session, Dacha).Wait();
             var withoutCode = new GetCloudDataWithoutCode(new[] { true, false, true });
             withoutCode.Execute(session, Dacha).Wait();
+            var noCode = new GetCloudDataByCode();
+            noCode.Execute(session, Flat).Wait();
 
             Assert.Equal(new byte[] { 1, 2 }, byCode.PartitionList.Select(p => p.Code));
             Assert.Equal(new[] { "Входная дверь", "Окно кухни", "Ворота гаража" }, byCode.LoopList.Select(l => l.Name));
             Assert.True(byCode.LoopList[0].Partition == 1 && byCode.LoopList[2].Type == 2 && byCode.LoopList[2].State == 1);
             Assert.Equal(new byte[] { 1, 3 }, withoutCode.PartitionList.Select(p => p.Code));
             Assert.Equal(3, withoutCode.LoopList.Count);
+            Assert.Empty(noCode.PartitionList);
+            Assert.Equal("Дверь", noCode.LoopList.Single().Name);
         }
 
         [Fact]
@@ -128,6 +134,26 @@ namespace renrolix.Tests
             Assert.True(switched);
             Assert.Equal(new byte[] { 0xFE, 0x37, 0, 0xFE }, statusOff);
             Assert.False(unknown);
+            var named = new PushStartOperation().RunAsync(session, "token-3", "Телефон Ивана");
+            Assert.True(named.Wait(10000));
+            Assert.Equal(("Телефон Ивана", true), Cloud.Registrations["token-3"]);
+        }
+
+        [Fact]
+        public void Push_RegistrationReplyInTwoSegments_ReadWhole()
+        {
+            Cloud.Dispose();
+            using var push = new TcpListener(IPAddress.Loopback, 8889);
+            push.Start();
+            var registered = new PushStartOperation().RunAsync(session, "token-1", "device-1");
+            using TcpClient client = push.AcceptTcpClient();
+            NetworkStream stream = client.GetStream();
+            stream.Read(new byte[100]);
+            stream.Write(new byte[] { 0xFE, 0x27 });
+            Thread.Sleep(200);
+            stream.Write(new byte[] { 1, 0xFE });
+
+            Assert.Equal(new byte[] { 0xFE, 0x27, 1, 0xFE }, registered.Result);
         }
 
         [Fact]

@@ -33,6 +33,7 @@ namespace renrolix.Tests
 
             Assert.Equal("[notification 1] Дача | Потяните для просмотра | Событие: Тревога | Раздел: 2 | Зона: 3", Lines()[^1]);
             Assert.Equal(new[] { "defaultChannel" }, Device.Notifications.Channels);
+            Assert.DoesNotContain(Device.Power.WakeLocks, l => l.IsHeld);
         }
 
         [Theory]

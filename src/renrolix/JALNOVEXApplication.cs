@@ -28,15 +28,20 @@ namespace renrolix
 
 		void FinishUpdate()
         {
-			IsBackground = true;
+			lock (backgroundTimer)
+				if (backgroundTimer.Enabled) //таймер мог быть остановлен, пока вызов ждал очереди
+					IsBackground = true;
 		}
 
         public static void ActivityStateChanged(bool currentActivityState)
         {
             if (currentActivityState == true)
             {
-                IsBackground = false;
-                backgroundTimer.Stop();
+                lock (backgroundTimer)
+                {
+                    IsBackground = false;
+                    backgroundTimer.Stop();
+                }
             }
             else
             {

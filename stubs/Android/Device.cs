@@ -44,6 +44,8 @@ namespace Android.Host
 
         public static NotificationManager Notifications => (NotificationManager)SystemService(Context.NotificationService);
 
+        public static PowerManager Power => (PowerManager)SystemService(Context.PowerService);
+
         /// <summary>Starts the app as the phone does: its Application, then its MainLauncher activity.</summary>
         public static void Start(Assembly appAssembly, string deviceDataFolder)
         {

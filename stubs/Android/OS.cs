@@ -1,5 +1,6 @@
 // Stand-in for Android.OS: the API level of the device (Device.ApiLevel), the power manager and the vibrator.
 using System;
+using System.Collections.Generic;
 using Android.Host;
 
 namespace Android.OS
@@ -30,9 +31,14 @@ namespace Android.OS
 
     public class PowerManager
     {
+        /// <summary>The wake locks that the app made, held or released.</summary>
+        public readonly List<WakeLock> WakeLocks = new List<WakeLock>();
+
         public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag)
         {
-            return new WakeLock();
+            var wakeLock = new WakeLock();
+            WakeLocks.Add(wakeLock);
+            return wakeLock;
         }
 
         public class WakeLock
@@ -42,6 +48,11 @@ namespace Android.OS
             public void Acquire()
             {
                 IsHeld = true;
+            }
+
+            public void Release()
+            {
+                IsHeld = false;
             }
         }
     }

@@ -38,6 +38,8 @@ namespace renrolix.FCM
             {
                 SendNotification(message.Data["Events"]);
             }
+            if (sWakeLock.IsHeld)
+                sWakeLock.Release();
 
             base.OnMessageReceived(message);
         }

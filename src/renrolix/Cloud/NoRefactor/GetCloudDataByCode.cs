@@ -72,7 +72,7 @@ namespace renrolix.Cloud.NoRefactor
             byte count = data[k];
             k++;
             if (count == 0)
-                return null;
+                return new List<CloudPartition>();
             else
             {
                 var retList = new List<CloudPartition>();

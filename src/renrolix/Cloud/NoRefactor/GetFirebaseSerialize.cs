@@ -33,7 +33,7 @@ namespace renrolix.Cloud.NoRefactor
             Msg.Add(Convert.ToByte(Token.Count()));
             Msg.AddRange(Encoding.UTF8.GetBytes(Token));
             Msg.Add(1);                                     
-            Msg.Add(Convert.ToByte(Device.Count()));
+            Msg.Add(Convert.ToByte(Encoding.UTF8.GetByteCount(Device)));
             Msg.AddRange(Encoding.UTF8.GetBytes(Device));
             Msg.Add(_StartEnd);
 

@@ -79,12 +79,14 @@ namespace renrolix.Cloud.NoRefactor
                     do
                     {
                         Int32 Count = netStream.Read(data, 0, data.Length);
+                        if (Count == 0)
+                            break;
 
                         for (int i = 0; i < Count; i++)
                         {
                             ReadByteList.Add(data[i]);
                         }
-                    } while (netStream.DataAvailable == true);
+                    } while (netStream.DataAvailable == true || ReadByteList.Count < 2 || ReadByteList[ReadByteList.Count - 1] != 0xFE); //до конца кадра
 
                     return ReadByteList;
                 }
