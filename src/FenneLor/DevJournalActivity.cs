@@ -109,7 +109,6 @@ namespace FenneLor
         {
             CultureInfo        cultureinfo       = new CultureInfo("ru-RU");
             CreatePD();
-            List<byte>         bute              ;                
             GetDevJournalOperation getDevJournal = new GetDevJournalOperation();
             /* HINT: Get Data */
 
@@ -127,12 +126,11 @@ namespace FenneLor
 
             int session = Convert.ToInt32(user.Session);
             Int64 serialnumber = Convert.ToInt64(thisObj.ObjectSN);
-            var b = await getDevJournal.RunAsync(session, serialnumber);
+            List<byte> answer = await getDevJournal.RunAsync(session, serialnumber);
 
-            bute = b;
-            if (bute != null)
+            if (answer != null)
             {                
-                thisDevJournal = new DevJournalDesserialize(bute);
+                thisDevJournal = new DevJournalDesserialize(answer);
                 thisDevJournal.UnPack();
                 ListView listDevJournal = FindViewById<ListView>(Resource.Id.devJournalList);
                 List<string> tmpList    = new List<string>();

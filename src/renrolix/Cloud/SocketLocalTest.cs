@@ -21,9 +21,8 @@ namespace renrolix.Cloud
                 tcpClient.ConnectAsync(Environment.GetEnvironmentVariable("CLOUD_HOST") ?? "192.168.0.237", 8888).Wait(90 * 1000);
                 netStream = tcpClient.GetStream();
             }
-            catch (Exception ex)
+            catch
             {
-                var g = ex.Message;
             }
         }
 

@@ -20,8 +20,7 @@ namespace renrolix.Helpers
         public async Task<string> ArmDisarmCodeExistenceCheck(int session, long serialnumber)
         {
             var op = new ArmDisarmCodeExistenceOperation();
-            var result = await op.ExecuteOperation(session, serialnumber);
-            return result;
+            return await op.ExecuteOperation(session, serialnumber);
         }
 
         public Android.App.AlertDialog ShowCodeAlertDialog(Context context, EditText input, byte op, bool showCheckBox = true)
@@ -141,9 +140,7 @@ namespace renrolix.Helpers
             
             var data = new ArmDisarmCodeData(session, serialnumber, code, operationCode == 4, save);
             var operation = new ArmDisarmCodePermissionOperation();
-            var result = await operation.Execute(data);
-            
-            return result;
+            return await operation.Execute(data);
         }
     }
 }

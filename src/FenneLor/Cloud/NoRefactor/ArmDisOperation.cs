@@ -15,7 +15,6 @@ namespace FenneLor.Cloud.NoRefactor
                TcpSocketClient client = new TcpSocketClient();
                try
                {
-                    List<byte> Result = new List<byte>();
                    client.CreateSocket();
                    client.Ping(session);
                    var data = arm.Select(bit => bit ? 1 : 0).ToArray();
@@ -25,9 +24,7 @@ namespace FenneLor.Cloud.NoRefactor
                    dataBytes[1] = ReverseBits(dataBytes[1]);
                    ArmDisOnOffSerialize serializer = new ArmDisOnOffSerialize(op, objectSN, dataBytes, session, code);
                    client.SendSocket(serializer.Pack());
-                   List<byte> res = await client.ReadSocket();
-                   Result = res;
-                   return Result;
+                   return await client.ReadSocket();
 
                }
                catch

@@ -14,14 +14,11 @@ namespace FenneLor.Cloud.NoRefactor
 			{
 				try
 				{
-                    List<byte> Result = new List<byte>();
 					TcpSocketClient client = new TcpSocketClient();
 					client.CreateSocket();
 					PartsJournalSerialize serializer = new PartsJournalSerialize(Session, SN);
 					client.SendSocket(serializer.Pack());
-					List<byte> res = await client.ReadSocket();
-						Result = res;
-					return Result;
+					return await client.ReadSocket();
 
 				}
 				catch

@@ -19,7 +19,7 @@ namespace FenneLor.Cloud.Receive
             Object.Pins = new List<Pin>();
             Object.PartsByte = new List<byte>();
             Object.OutsByte = new List<byte>();
-            byte[] msg = Msg.Take(Msg.Count + 1).ToArray();
+            byte[] msg = Msg.ToArray();
             byte[] msg2 = msg.Skip(1).Take(msg.Length - 2).ToArray();
             if (msg2.Length > 0 && msg2[0] == 48)
             {

@@ -13,13 +13,11 @@ namespace FenneLor.Cloud.Requests
             {
                 try
                 {
-                    List<byte> res = new List<byte>();
-
                     TcpSocketClient tcp = new TcpSocketClient();
                     tcp.CreateSocket();
                     LoginSend log = new LoginSend();
                     tcp.SendSocket(log.CreateMsg(username, password, deviceid));
-                    res = await tcp.ReadSocket().ConfigureAwait(false);
+                    List<byte> res = await tcp.ReadSocket().ConfigureAwait(false);
                     tcp.Close();
 
                     return res;

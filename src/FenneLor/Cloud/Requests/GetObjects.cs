@@ -13,13 +13,11 @@ namespace FenneLor.Cloud.Requests
             {
                 try
                 {
-                    List<byte> res = new List<byte>();
-
                     TcpSocketClient tcp = new TcpSocketClient();
                     tcp.CreateSocket();
                     var send = new ObjectsListSend();
                     tcp.SendSocket(send.CreateMsg(Session));
-                    res = await tcp.ReadSocket().ConfigureAwait(false);
+                    List<byte> res = await tcp.ReadSocket().ConfigureAwait(false);
 
                     #region LOGOUT
                     LogoutSerialize logout = new LogoutSerialize(Session);

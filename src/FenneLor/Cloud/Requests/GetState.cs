@@ -27,8 +27,7 @@ namespace FenneLor.Cloud.Requests
                         OccReqConstSerialize ocSer = new OccReqConstSerialize((byte)OPStates._Occupied, session, objectSN);
                         tcp.SendSocket(ocSer.Pack());
                         //жду ответ
-                        List<byte> occ_res = await tcp.ReadSocket().ConfigureAwait(false);
-                        res = occ_res;
+                        res = await tcp.ReadSocket().ConfigureAwait(false);
                         //десериализовал
                         var ocDes = new OccReqConstDeserialize(res);
                         ocDes.UnPack();
@@ -37,8 +36,7 @@ namespace FenneLor.Cloud.Requests
                         {
                             StateObjectSend state = new StateObjectSend();
                             tcp.SendSocket(state.CreateMsg(session, objectSN));
-                            List<byte> state_res = await tcp.ReadSocket().ConfigureAwait(false);
-                            res = state_res;
+                            res = await tcp.ReadSocket().ConfigureAwait(false);
                             //Если занято
                         }
                         else if (ocDes.Occupied == (byte)OccproType._Busy)
@@ -56,8 +54,7 @@ namespace FenneLor.Cloud.Requests
                     {
                         StateObjectSend state = new StateObjectSend();
                         tcp.SendSocket(state.CreateMsg(session, objectSN));
-                        List<byte> state_res = await tcp.ReadSocket().ConfigureAwait(false);
-                        res = state_res;
+                        res = await tcp.ReadSocket().ConfigureAwait(false);
                         return res;
                     }
                 }

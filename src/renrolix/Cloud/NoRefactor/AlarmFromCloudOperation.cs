@@ -17,16 +17,13 @@ namespace renrolix.Cloud.NoRefactor
             {
                 try
                 {
-                    List<byte> upCounter = new List<byte>();
                     TcpSocketClient socket = new TcpSocketClient();
                     socket.CreateSocket();
                     
                     var msg = new AlarmFromCloudSerrialize(Session, ObjSN);
                     socket.SendSocket(msg.Pack());
 
-                    upCounter = await socket.ReadSocket();
-
-                    return upCounter;
+                    return await socket.ReadSocket();
                 }
                 catch
                 {

@@ -15,8 +15,7 @@ namespace renrolix.Cloud.NoRefactor
                 var tcp = new TcpSocketClient();
                 tcp.CreateSocket();
                 tcp.SendSocket(data);
-                var answer = await tcp.ReadSocket();
-                return answer;
+                return await tcp.ReadSocket();
             }
             catch
             {

@@ -12,7 +12,6 @@ namespace renrolix.Cloud.NoRefactor
         {
             try
             {
-                List<byte> result = new List<byte>();
                 var tcp = new FenneLor.Cloud.TcpSocketClient();
                 tcp.CreateSocket();
 
@@ -20,8 +19,7 @@ namespace renrolix.Cloud.NoRefactor
                 tcp.SendSocket(serializer.Pack());
                 var answer = await tcp.ReadSocket();
 
-                result = answer;
-                return result[0] == 0xFE && result[1] == 0x2A && result[2] == 0x01;
+                return answer[0] == 0xFE && answer[1] == 0x2A && answer[2] == 0x01;
             }
             catch
             {

@@ -18,16 +18,12 @@ namespace renrolix.Cloud.NoRefactor
             {
                 try
                 {
-                    List<byte> result = new List<byte>();
                     var tcp = new FenneLor.Cloud.TcpSocketClient();
                     tcp.CreateSocket();
 
                     var serializer = new JalnovexBalanceSerializer(session, isTest, contract);
                     tcp.SendSocket(serializer.Pack());
-                    var answer = await tcp.ReadSocket();
-
-                    result = answer;
-                    return result;
+                    return await tcp.ReadSocket();
                 }
                 catch
                 {

@@ -14,17 +14,13 @@ namespace renrolix.Cloud.NoRefactor
             {
                 try
                 {
-                    List<byte> resultbyte = new List<byte>();
-
                     TcpSocketClient Socket = new TcpSocketClient();
                     Socket.CreateSocket();
 
                     PhotoSerializer PhotoSerializer = new PhotoSerializer(Session, ObjSN, date, number);
                     Socket.SendSocket(PhotoSerializer.Pack());
 
-                    var result = await Socket.ReadSocket();
-
-                    return result;
+                    return await Socket.ReadSocket();
                 }
                 catch
                 {

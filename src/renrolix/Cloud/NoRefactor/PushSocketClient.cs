@@ -25,9 +25,8 @@ namespace renrolix.Cloud.NoRefactor
                 netStream = tcpClient.GetStream();
 
             }
-            catch (Exception e)
+            catch
             {
-                var message = e.Message;
             }
         }
 

@@ -18,17 +18,13 @@ namespace renrolix.Cloud.NoRefactor
             {
                 try
                 {
-                    List<byte> resultbyte = new List<byte>();
-
                     TcpSocketClient Socket = new TcpSocketClient();
                     Socket.CreateSocket();
 
                     PushStatusSerializer PushStatus = new PushStatusSerializer(Session, token);
                     Socket.SendSocket(PushStatus.Pack());
 
-                    var result = await Socket.ReadSocket();
-
-                    return result;
+                    return await Socket.ReadSocket();
                 }
                 catch
                 {

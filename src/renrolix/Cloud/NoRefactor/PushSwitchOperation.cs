@@ -13,17 +13,13 @@ namespace renrolix.Cloud.NoRefactor
             {
                 try
                 {
-                    List<byte> resultbyte = new List<byte>();
-
                     TcpSocketClient Socket = new TcpSocketClient();
                     Socket.CreateSocket();
 
                     PushSwitchSerializer PushSwitch = new PushSwitchSerializer(Session, enable, token);
                     Socket.SendSocket(PushSwitch.Pack());
 
-                    var result = await Socket.ReadSocket();
-
-                    return result;
+                    return await Socket.ReadSocket();
                 }
                 catch
                 {

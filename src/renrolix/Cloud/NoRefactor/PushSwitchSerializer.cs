@@ -30,9 +30,7 @@ namespace renrolix.Cloud.NoRefactor
             package.AddRange(BitConverter.GetBytes(Session));
             package.Add(_Op);
             package.Add(Enable);
-            byte[] TokenByte;
-
-            TokenByte = Encoding.UTF8.GetBytes(Token);          
+            byte[] TokenByte = Encoding.UTF8.GetBytes(Token);
             package.Add(Convert.ToByte(TokenByte.Length));
             package.AddRange(TokenByte);
             package.Add(_StartEnd);

@@ -14,18 +14,13 @@ namespace renrolix.Cloud.NoRefactor
             {      
                 try
                 {
-                    List<byte> res = new List<byte>();
-
                     TcpSocketClient Socket = new TcpSocketClient();
                     Socket.CreateSocket();
 
                     UserIdSerrialize GetUserid = new UserIdSerrialize(Session);
                     Socket.SendSocket(GetUserid.Pack());
 
-                    var result = await Socket.ReadSocket();
-
-                    res = result;
-                    return res;
+                    return await Socket.ReadSocket();
                 }
                 catch
                 {
