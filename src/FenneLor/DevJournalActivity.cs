@@ -124,7 +124,7 @@ namespace FenneLor
 
             user = userDB.Read(user, this);
 
-            int session = Convert.ToInt32(user.Session);
+            int session = user.Session;
             Int64 serialnumber = Convert.ToInt64(thisObj.ObjectSN);
             List<byte> answer = await getDevJournal.RunAsync(session, serialnumber);
 

@@ -10,7 +10,7 @@ namespace renrolix.Extensions
             bool[] value = new bool[8];
             for (int i = 0; i < 8; i++)
             {
-                value[i] = ((data & ((byte)1 << i)) != 0);
+                value[i] = ((data & (1 << i)) != 0);
             }
             Array.Reverse(value);
             return value;

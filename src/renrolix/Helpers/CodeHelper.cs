@@ -35,7 +35,7 @@ namespace renrolix.Helpers
             linearLayout.Orientation = Orientation.Vertical;
             input.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationPassword;
             input.RequestFocus();
-            linearLayout.AddView((View)input);
+            linearLayout.AddView(input);
             if (showCheckBox)
             {
                 var activity = (Android.App.Activity)context;
@@ -45,7 +45,7 @@ namespace renrolix.Helpers
                 saveCodeCheckBox.Text = "Сохранить код";
                 linearLayout.AddView(saveCodeCheckBox);
             }
-            builder.SetView((View)linearLayout);
+            builder.SetView(linearLayout);
             UIHelper.ShowKeyboard(this.contentContext);
             builder.SetPositiveButton("Ok", (EventHandler<Android.Content.DialogClickEventArgs>)null);
             builder.SetNegativeButton("Отмена", (EventHandler<Android.Content.DialogClickEventArgs>)null);
@@ -135,7 +135,7 @@ namespace renrolix.Helpers
 
         public async Task<(ArmDisarmCodePermissionResult result, System.Collections.Generic.List<bool> zones)> ExecuteArmDisarmCodeOperation(int session, long serialnumber)
         {
-            var save = saveCodeCheckBox == null || saveCodeCheckBox.Checked ? true : false;
+            var save = saveCodeCheckBox == null || saveCodeCheckBox.Checked;
             UIHelper.SetBoolSharedPreferences("useCode", save);
             
             var data = new ArmDisarmCodeData(session, serialnumber, code, operationCode == 4, save);

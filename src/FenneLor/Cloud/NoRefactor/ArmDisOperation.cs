@@ -49,7 +49,7 @@ namespace FenneLor.Cloud.NoRefactor
         public static byte ReverseBits(byte inByte)
         {
             byte result = 0;
-            for (byte mask = 128; System.Convert.ToInt32(mask) > 0; mask >>= 1)
+            for (byte mask = 128; mask > 0; mask >>= 1)
             {
                 result >>= 1;
                 byte tempbyte = (byte)(inByte & mask);
