@@ -11,6 +11,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        M = 23,
         O = 26
     }
 

@@ -62,7 +62,7 @@ namespace renrolix.FCM
                    .SetVisibility(NotificationVisibility.Public);
 
                 // The id of the channel. 
-                if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.O)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                 {
                     DefaultChannel = new NotificationChannel("defaultChannel", this.GetString(Resource.String.app_name), NotificationImportance.High);
                     DefaultChannel.EnableVibration(true);
@@ -210,7 +210,7 @@ namespace renrolix.FCM
 
                 var notification = notifyBuilder.Build();
 
-                if ((int)Build.VERSION.SdkInt >= 23 && (int)Build.VERSION.SdkInt < 26)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.M && Build.VERSION.SdkInt < BuildVersionCodes.O)
                 {
                     var notificationManager = GetSystemService(Context.NotificationService) as NotificationManager;
 
@@ -235,7 +235,7 @@ namespace renrolix.FCM
                 }
                 else
                 {
-                    if ((int)Build.VERSION.SdkInt >= 26)
+                    if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                     {
                         var notificationManager = GetSystemService(Context.NotificationService) as NotificationManager;
 
