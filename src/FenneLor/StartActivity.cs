@@ -133,13 +133,13 @@ namespace FenneLor
         {
             if (main)
             {
-                StartActivity(new Intent(this, typeof(NewFeaturesActivity)).PutExtra("ActivityToStart", 0));
+                StartActivity(new Intent(this, typeof(NewFeaturesActivity)).PutExtra("ActivityToStart", (int)StartActivityResult.MainActivity));
                 return;
             }
 
             if (UIHelper.GetBoolSharedPreferences("CodeEnabled", false))
             {
-                StartActivity(new Intent(this, typeof(NewFeaturesActivity)).PutExtra("ActivityToStart", 1));//После авторизации
+                StartActivity(new Intent(this, typeof(NewFeaturesActivity)).PutExtra("ActivityToStart", (int)StartActivityResult.LoginPasscodeActivity));//После авторизации
                 Finish();
                 return;
             }
@@ -175,7 +175,7 @@ namespace FenneLor
                 return;
             }
 
-            StartActivity(new Intent(this, typeof(NewFeaturesActivity)).PutExtra("ActivityToStart", 2));
+            StartActivity(new Intent(this, typeof(NewFeaturesActivity)).PutExtra("ActivityToStart", (int)StartActivityResult.HomeActivity));
             Finish();
         }
 

@@ -4,6 +4,7 @@ using System;
 using Newtonsoft.Json;
 using System.Text;
 using Newtonsoft.Json.Linq;
+using FenneLor.Cloud.States;
 using FenneLor.DataBase.Models;
 
 namespace FenneLor.Cloud.Receive
@@ -21,7 +22,7 @@ namespace FenneLor.Cloud.Receive
             Object.OutsByte = new List<byte>();
             byte[] msg = Msg.ToArray();
             byte[] msg2 = msg.Skip(1).Take(msg.Length - 2).ToArray();
-            if (msg2.Length > 0 && msg2[0] == 48)
+            if (msg2.Length > 0 && msg2[0] == (byte)OPStates._State)
             {
                 short LoopsLen = BitConverter.ToInt16(msg2.Skip(1).Take(2).ToArray(), 0);
                 int iter = 3;

@@ -40,16 +40,16 @@ namespace renrolix.Cloud.NoRefactor
         public List<EconomicOrganization> Deserialize(byte[] data)
         {
             List<EconomicOrganization> list = new List<EconomicOrganization>();
-            var index = Array.LastIndexOf(data, (byte)0xFE);
+            var index = Array.LastIndexOf(data, _StartEndFrame);
             if (index != 0 && index != -1)
             {
-                if (data[0] == 0xFE)
+                if (data[0] == _StartEndFrame)
                 {
                     var temp = data.Take(index + 1).ToArray();
                     var package = temp.Skip(1).Take(temp.Length - 2).ToArray();
                     if (package.Length != 0)
                     {
-                        if (package[0] == 0x20)
+                        if (package[0] == _Op)
                         {
                             var count = package[1];
                             if (count != 0)

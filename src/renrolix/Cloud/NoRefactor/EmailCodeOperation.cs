@@ -19,7 +19,7 @@ namespace renrolix.Cloud.NoRefactor
                 tcp.SendSocket(serializer.Pack());
                 var answer = await tcp.ReadSocket();
 
-                return answer[0] == 0xFE && answer[1] == 0x2A && answer[2] == 0x01;
+                return answer[0] == FrameConstants.StartEnd && answer[1] == 0x2A && answer[2] == 0x01;
             }
             catch
             {

@@ -89,10 +89,10 @@ namespace renrolix.Cloud.NoRefactor
             balance = new JalnovexBalance();
             try
             {
-                var index = Array.LastIndexOf(_data.ToArray(), (byte)0xFE);
+                var index = Array.LastIndexOf(_data.ToArray(), FrameConstants.StartEnd);
                 if (index != 0 && index != -1)
                 {
-                    if (_data[0] == 0xFE)
+                    if (_data[0] == FrameConstants.StartEnd)
                     {
                         var temp = _data.Take(index + 1).ToArray();
                         var package = temp.Skip(1).Take(temp.Length - 2).ToArray();

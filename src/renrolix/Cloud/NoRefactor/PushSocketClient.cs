@@ -85,7 +85,7 @@ namespace renrolix.Cloud.NoRefactor
                         {
                             ReadByteList.Add(data[i]);
                         }
-                    } while (netStream.DataAvailable == true || ReadByteList.Count < 2 || ReadByteList[ReadByteList.Count - 1] != 0xFE); //до конца кадра
+                    } while (netStream.DataAvailable == true || ReadByteList.Count < 2 || ReadByteList[ReadByteList.Count - 1] != FrameConstants.StartEnd); //до конца кадра
 
                     return ReadByteList;
                 }
