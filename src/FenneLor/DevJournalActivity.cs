@@ -35,7 +35,7 @@ namespace FenneLor
             SetContentView(Resource.Layout.devjournalLayout);
             back = FindViewById<ImageView>(Resource.Id.back);
             curObjId = Convert.ToInt32(Intent.GetStringExtra("objNum"));
-            back.Click += (e, j) => {
+            back.Click += (sender, e) => {
                 this.StartActivity(new Intent(this, typeof(HomeActivity)).PutExtra("objNum", curObjId.ToString()).AddFlags(Android.Content.ActivityFlags.ClearTask | Android.Content.ActivityFlags.NewTask));
                 this.Finish();
             };
@@ -151,14 +151,14 @@ namespace FenneLor
                         var splitspace    = j.Data.Split(' ');
                         var splitdate     = splitspace[0].Split('.');            
                         var splittime     = splitspace[1].Split(':');
-                        var fins          = DateTime.Parse(j.Data, cultureinfo);
+                        var eventTime     = DateTime.Parse(j.Data, cultureinfo);
 
-                        string day        = fins.Day    > 9  ? fins.Day.ToString()    : "0" + fins.Day.ToString();
-                        string month      = fins.Month  > 9  ? fins.Month.ToString()  : "0" + fins.Month.ToString();
-                        string year       = fins.Year.ToString().Remove(0,2);
-                        string hour       = fins.Hour   > 9  ? fins.Hour.ToString()   : "0" + fins.Hour.ToString();
-                        string minute     = fins.Minute > 9  ? fins.Minute.ToString() : "0" + fins.Minute.ToString();
-                        string second     = fins.Second > 9  ? fins.Second.ToString() : "0" + fins.Second.ToString();
+                        string day        = eventTime.Day    > 9  ? eventTime.Day.ToString()    : "0" + eventTime.Day.ToString();
+                        string month      = eventTime.Month  > 9  ? eventTime.Month.ToString()  : "0" + eventTime.Month.ToString();
+                        string year       = eventTime.Year.ToString().Remove(0,2);
+                        string hour       = eventTime.Hour   > 9  ? eventTime.Hour.ToString()   : "0" + eventTime.Hour.ToString();
+                        string minute     = eventTime.Minute > 9  ? eventTime.Minute.ToString() : "0" + eventTime.Minute.ToString();
+                        string second     = eventTime.Second > 9  ? eventTime.Second.ToString() : "0" + eventTime.Second.ToString();
 
                         tmp              = tmp + day  + "." + month + "." + year + " " + hour + ":" + minute + ":" + second + " ";
                         tmp              = tmp + gt.GetText(j.Code, j.Qualif);

@@ -78,18 +78,18 @@ namespace FenneLor.Cloud
             {
                 try
                 {
-                    List<byte> g = new List<byte>();
+                    List<byte> received = new List<byte>();
                     byte[] buff = new Byte[20000];
                     do
                     {
                         netStream.ReadTimeout = 90000;
                         Int32 bytes = netStream.Read(buff, 0, buff.Length);
                         for (int i = 0; i < bytes; i++)
-                            g.Add(buff[i]);
+                            received.Add(buff[i]);
                         Thread.Sleep(1000);
                     } while (netStream.DataAvailable);
 
-                    return g;
+                    return received;
                 }
                 catch
                 {

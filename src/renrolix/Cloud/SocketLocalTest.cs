@@ -41,12 +41,12 @@ namespace renrolix.Cloud
         {
             try
             {
-                var upCounter = await _reader();
-                if (upCounter == null)
+                var res = await _reader();
+                if (res == null)
                 {
                     return null;
                 }
-                return CheckFrame(upCounter);
+                return CheckFrame(res);
 
             }
             catch

@@ -29,10 +29,10 @@ namespace FenneLor.Cloud.NoRefactor
 				Part part = new Part();
 				part.Code = msg[0];
 				msg.RemoveAt(0);
-				byte LoopName = msg[0];
+				byte PartName = msg[0];
 				msg.RemoveAt(0);
-				part.Name = Encoding.UTF8.GetString(msg.Take(LoopName).ToArray());
-				msg.RemoveRange(0, LoopName);
+				part.Name = Encoding.UTF8.GetString(msg.Take(PartName).ToArray());
+				msg.RemoveRange(0, PartName);
 				part.HasStateId = msg[0];
 				msg.RemoveAt(0);
 				if (part.HasStateId == 1)

@@ -128,14 +128,14 @@ namespace FenneLor.Cloud.Receive
                         part.Code = msg2[iter];
                         Object.PartsByte.Add(msg2[iter]);
                         iter++;
-                        byte LoopName = msg2[iter];
+                        byte PartName = msg2[iter];
                         Object.PartsByte.Add(msg2[iter]);
                         iter++;
-                        if (LoopName > 0)
+                        if (PartName > 0)
                         {
-                            part.Name = Encoding.UTF8.GetString(msg2.Skip(iter).Take(LoopName).ToArray());
-                            Object.PartsByte.AddRange(msg2.Skip(iter).Take(LoopName).ToArray());
-                            iter += LoopName;
+                            part.Name = Encoding.UTF8.GetString(msg2.Skip(iter).Take(PartName).ToArray());
+                            Object.PartsByte.AddRange(msg2.Skip(iter).Take(PartName).ToArray());
+                            iter += PartName;
                         }
 
                         part.HasStateId = msg2[iter];

@@ -26,15 +26,15 @@ namespace FenneLor.Cloud.Receive
                 obj.ObjectSN = Encoding.UTF8.GetString(Msg.Take(13).ToArray());
                 Msg.RemoveRange(0, 13);
 
-                byte ln = Msg[0];
+                byte codeLength = Msg[0];
                 Msg.RemoveAt(0);
-                obj.ObjectCode = Encoding.UTF8.GetString(Msg.Take(ln).ToArray());
-                Msg.RemoveRange(0, ln);
+                obj.ObjectCode = Encoding.UTF8.GetString(Msg.Take(codeLength).ToArray());
+                Msg.RemoveRange(0, codeLength);
 
-                byte ln2 = Msg[0];
+                byte nameLength = Msg[0];
                 Msg.RemoveAt(0);
-                obj.Name = Encoding.UTF8.GetString(Msg.Take(ln2).ToArray());
-                Msg.RemoveRange(0, ln2);
+                obj.Name = Encoding.UTF8.GetString(Msg.Take(nameLength).ToArray());
+                Msg.RemoveRange(0, nameLength);
 
                 obj.StateId = Msg[0];
                 Msg.RemoveAt(0);
@@ -48,13 +48,13 @@ namespace FenneLor.Cloud.Receive
                 obj.ObjectsStates = Msg[0].ConvertToBoolArray(); 
                 Msg.RemoveAt(0);
 
-                byte ln3 = Msg[0];
+                byte contractLength = Msg[0];
                 Msg.RemoveAt(0);
 
-                if (ln3 > 0)
+                if (contractLength > 0)
                 {
-                    obj.Contract = Encoding.UTF8.GetString(Msg.Take(ln3).ToArray());
-                    Msg.RemoveRange(0, ln3);
+                    obj.Contract = Encoding.UTF8.GetString(Msg.Take(contractLength).ToArray());
+                    Msg.RemoveRange(0, contractLength);
                 }
                 else
                     obj.Contract = null;
